@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using BrareTro.Forms;
-using RA1MPLauncher;
 using RA1MPLauncher.Properties;
 using Xunit;
 
@@ -50,12 +49,16 @@ namespace RA1MPLauncher.Tests
             LauncherForm form = new LauncherForm();
             form.Show();
             Raise(Tile(form, tile), "OnClick");
-            for (int wait = 0; wait < 50 && !File.Exists(Log); wait++)
+            string log = null;
+            for (int wait = 0; wait < 50 && string.IsNullOrEmpty(log); wait++)
+            {
                 Thread.Sleep(100);
+                log = File.Exists(Log) ? File.ReadAllText(Log) : null;
+            }
             closed = form.IsDisposed;
             if (!closed)
                 form.Dispose();
-            return File.Exists(Log) ? File.ReadAllText(Log) : null;
+            return log;
         }
 
         [Fact]
@@ -70,8 +73,11 @@ namespace RA1MPLauncher.Tests
                 Assert.False(form.DoubleClickMaximize);
                 Assert.Equal(5, form.LineBorderSize);
                 Assert.Equal(Color.DarkGreen, form.LineBorderColor);
-                Assert.NotNull(form.Icon);
-                Assert.Equal(Resources.Background.Size, form.BackgroundImage.Size);
+                // 709 by 477 for the designed 6 by 13 font, scaled for this machine's default font.
+                SizeF font = form.CurrentAutoScaleDimensions;
+                Assert.Equal(new Size((int)Math.Round(709 * font.Width / 6), (int)Math.Round(477 * font.Height / 13)), form.ClientSize);
+                Assert.Equal(Center(Resources.RedAlertIcon.ToBitmap()), Center(form.Icon.ToBitmap()));
+                Assert.Equal(Center(Resources.Background), Center(form.BackgroundImage));
                 Assert.False(form.MinimizeButton.Visible || form.WindowStateButton.Visible || form.ExitButton.Visible);
 
                 string[] labels = { "Play Online", "Skirmish", "Settings", "RA Editor", "Original Editor", "Exit" };
