@@ -430,7 +430,7 @@ namespace BrareTro.Forms
                 {
                     // LParam holds screen coordinates, with X in the low 16 bits and Y in the next
                     // 16; they are converted to client coordinates for the zone tests.
-                    Point lp = this.PointToClient(new Point((int)(m.LParam.ToInt64() & 0xFFFF), (int)((m.LParam.ToInt64() & 0xFFFF0000) >> 16)));
+                    Point lp = this.PointToClient(new Point((short)(m.LParam.ToInt64() & 0xFFFF), (short)((m.LParam.ToInt64() & 0xFFFF0000) >> 16)));
 
                     // Bottom Right Corner:
                     if (lp.X >= this.ClientSize.Width - this.ResizeBorderSize_ && lp.Y >= this.ClientSize.Height - this.ResizeBorderSize_ && this.ClientSize.Height >= this.ResizeBorderSize_)
@@ -477,13 +477,13 @@ namespace BrareTro.Forms
                     // Left Border:
                     else if (lp.X <= this.ResizeBorderSize_ && this.ClientSize.Height >= this.ResizeBorderSize_)
                     {
-                        m.Result = (IntPtr)10; // HitTest Result: HTLEFT
+                        m.Result = (IntPtr)(this.IsMirrored ? 11 : 10); // HitTest Result: HTLEFT
                         return;
                     }
                     // Right Border:
                     else if (lp.X >= this.ClientSize.Width - this.ResizeBorderSize_ && this.ClientSize.Height >= this.ResizeBorderSize_)
                     {
-                        m.Result = (IntPtr)11; // HitTest Result: HTRIGHT
+                        m.Result = (IntPtr)(this.IsMirrored ? 10 : 11); // HitTest Result: HTRIGHT
                         return;
                     }
                 }
